@@ -62,6 +62,7 @@ public class nonGameStuff : MonoBehaviour
 	public virtual void OnDestroy()
 	{
 		_instance = null;
+		onDestroy();
 	}
 	
 	public void OnApplicationQuit()
