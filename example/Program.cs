@@ -72,10 +72,25 @@ public static class Program {
 		}
 		player p = UnityEngine.Object.FindObjectOfType<player>();
 		if (p != null) {
-			Vector3 at = p.transform.position;
-			Console.WriteLine("  player at (" + at.x.ToString("0.00") + ", " + at.y.ToString("0.00") + "), oxygen " + p.oxygen.ToString("0.0")
-				+ ", oxygen bar " + p.gameMan.oxygenBar.transform.localScale.x.ToString("0.00") + ", game over " + (p.gameMan.gameOverCanvas.activeSelf ? "shown" : "hidden"));
+			Console.WriteLine("  player at " + At(p.transform.position) + ", oxygen " + p.oxygen.ToString("0.0") + ", oxygen bar "
+				+ p.gameMan.oxygenBar.transform.localScale.x.ToString("0.00") + ", game over " + (p.gameMan.gameOverCanvas.activeSelf ? "shown" : "hidden"));
+			Console.WriteLine("  camera tilt " + Turned(p.cam.transform) + ", gravity " + At(Physics2D.gravity));
+			foreach (rotatingObstacle o in UnityEngine.Object.FindObjectsOfType<rotatingObstacle>()) {
+				Console.WriteLine("  rotating obstacle at " + At(o.transform.position) + ", turned " + Turned(o.transform));
+			}
+			foreach (enemy01 e in UnityEngine.Object.FindObjectsOfType<enemy01>()) {
+				Console.WriteLine("  enemy at " + At(e.transform.position) + ", parts turned " + Turned(e.externalPart.transform) + " and " + Turned(e.internalPart.transform));
+			}
 		}
+	}
+
+	static string At(Vector3 position) {
+		return "(" + position.x.ToString("0.00") + ", " + position.y.ToString("0.00") + ")";
+	}
+
+	// degrees about z, from -180 to 180
+	static string Turned(Transform t) {
+		return Math.IEEERemainder(2.0 * Math.Atan2(t.rotation.z, t.rotation.w) * 180.0 / Math.PI, 360.0).ToString("0.0");
 	}
 
 	static GameObject Make(string name, Transform parent, float x, float y) {
