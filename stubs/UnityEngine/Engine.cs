@@ -67,8 +67,7 @@ namespace UnityEngine {
 			foreach (GameObject g in objects.ToArray())
 				Remove(g);
 			doomed.Clear();
-			Physics2D.overlaps.Clear();
-			Physics2D.gravity = new Vector2(0, -9.81f);
+			Physics2D.Reset();
 			sceneToLoad = scene = null;
 			touch = Input.down = Input.up = false;
 			fixedTime = 0;

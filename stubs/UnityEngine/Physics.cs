@@ -6,8 +6,15 @@ using System.Collections.Generic;
 namespace UnityEngine {
 
 	public static class Physics2D {
-		public static Vector2 gravity = new Vector2(0, -9.81f);
-		internal static HashSet<(Rigidbody2D, Collider2D)> overlaps = new HashSet<(Rigidbody2D, Collider2D)>();
+		private static readonly Vector2 standardGravity = new Vector2(0, -9.81f);
+		public static Vector2 gravity = standardGravity;
+		private static HashSet<(Rigidbody2D, Collider2D)> overlaps = new HashSet<(Rigidbody2D, Collider2D)>();
+
+		// the engine's default gravity and no overlaps, for a new start
+		internal static void Reset() {
+			gravity = standardGravity;
+			overlaps.Clear();
+		}
 
 		internal static void Step(float step) {
 			foreach (Rigidbody2D body in Object.FindObjectsOfType<Rigidbody2D>()) {
