@@ -101,13 +101,13 @@ public class AchManager : MonoBehaviour {
 
 		achCounters[(int)AchCounterTypes.ACH_COUNTER_DEATHS]++;
 
-		if(achCounters[(int)AchCounterTypes.ACH_COUNTER_DEATHS] > achTargets[(int)AchTypes.ACH_DIED_20_TIMES])
+		if(achCounters[(int)AchCounterTypes.ACH_COUNTER_DEATHS] >= achTargets[(int)AchTypes.ACH_DIED_20_TIMES])
 			registerAch(AchTypes.ACH_DIED_20_TIMES);
 
-		if(achCounters[(int)AchCounterTypes.ACH_COUNTER_DEATHS] > achTargets[(int)AchTypes.ACH_DIED_50_TIMES])
+		if(achCounters[(int)AchCounterTypes.ACH_COUNTER_DEATHS] >= achTargets[(int)AchTypes.ACH_DIED_50_TIMES])
 			registerAch(AchTypes.ACH_DIED_50_TIMES);
 
-		if(achCounters[(int)AchCounterTypes.ACH_COUNTER_DEATHS] > achTargets[(int)AchTypes.ACH_DIED_100_TIMES])
+		if(achCounters[(int)AchCounterTypes.ACH_COUNTER_DEATHS] >= achTargets[(int)AchTypes.ACH_DIED_100_TIMES])
 			registerAch(AchTypes.ACH_DIED_100_TIMES);
 
 		if(score > achTargets[(int)AchTypes.ACH_SURVIVE_10_SECS])
@@ -129,13 +129,13 @@ public class AchManager : MonoBehaviour {
 
 		achCounters[(int)AchCounterTypes.ACH_COUNTER_OXY]++;
 
-		if(achCounters[(int)AchCounterTypes.ACH_COUNTER_OXY] > achTargets[(int)AchTypes.ACH_PICKED_OXY_20_TIMES])
+		if(achCounters[(int)AchCounterTypes.ACH_COUNTER_OXY] >= achTargets[(int)AchTypes.ACH_PICKED_OXY_20_TIMES])
 			registerAch(AchTypes.ACH_PICKED_OXY_20_TIMES);
 
-		if(achCounters[(int)AchCounterTypes.ACH_COUNTER_OXY] > achTargets[(int)AchTypes.ACH_PICKED_OXY_50_TIMES])
+		if(achCounters[(int)AchCounterTypes.ACH_COUNTER_OXY] >= achTargets[(int)AchTypes.ACH_PICKED_OXY_50_TIMES])
 			registerAch(AchTypes.ACH_PICKED_OXY_50_TIMES);
 
-		if(achCounters[(int)AchCounterTypes.ACH_COUNTER_OXY] > achTargets[(int)AchTypes.ACH_PICKED_OXY_100_TIMES])
+		if(achCounters[(int)AchCounterTypes.ACH_COUNTER_OXY] >= achTargets[(int)AchTypes.ACH_PICKED_OXY_100_TIMES])
 			registerAch(AchTypes.ACH_PICKED_OXY_100_TIMES);
 	}
 

@@ -116,7 +116,7 @@ public class player : MonoBehaviour {
 		}
 		else if (transform.position.x > returnZoneXmax)
 		{
-			rb.AddForce(new Vector2(-1.0f, 0.0f) * returnForce * (transform.position.x - returnZoneXmin)/2.0f);
+			rb.AddForce(new Vector2(-1.0f, 0.0f) * returnForce * (transform.position.x - returnZoneXmax)/2.0f);
 		}
 
 		// bDead makes FixedUpdate return early afterwards, so gameOver is called only once.

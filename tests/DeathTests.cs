@@ -51,8 +51,8 @@ public class DeathTests : GameTest {
 	}
 
 	[Fact]
-	public void DeathAchievementUnlocksOnlyAboveItsTargetWithTheCounterKeptAcrossRuns() {
-		PlayerPrefs.SetInt("NUM_DEATHS", 19);
+	public void DeathAchievementUnlocksAtItsTargetWithTheCounterKeptAcrossRuns() {
+		PlayerPrefs.SetInt("NUM_DEATHS", 18);
 		ToGame();
 		Die();
 		Assert.DoesNotContain("ACH_DIED_20_TIMES", Printed());

@@ -71,22 +71,29 @@ public class PlayTests : GameTest {
 			Wait(0.5f);
 			Assert.True(Math.Abs(Player.transform.position.x + 1.05f) < Math.Abs(x + 1.05f));
 		}
+		// just right of the zone the pull grows from 0
+		MovePlayer(-0.89f, 0.0f);
+		Wait(0.5f);
+		Assert.Equal(-0.89f, Player.transform.position.x, 0.002f);
 	}
 
 	[Fact]
 	public void OxygenDrainsAndAPickupAddsTenCappedAndCounted() {
-		PlayerPrefs.SetInt("NUM_OXYGEN", 0);
+		PlayerPrefs.SetInt("NUM_OXYGEN", 18);
 		ToGame();
 		Wait(6.0f);
 		Assert.InRange(Player.oxygen, 95.6f, 96.0f);
 		GameObject pickup = PickUp(50.0f);
 		Assert.InRange(Player.oxygen, 59.8f, 60.0f);
 		Assert.False(pickup.activeSelf);
-		Assert.Contains("AudioController.Play: pickup", Printed());
+		string printed = Printed();
+		Assert.Contains("AudioController.Play: pickup", printed);
+		Assert.DoesNotContain("ACH_PICKED_OXY_20_TIMES", printed);
 		PickUp(95.0f);
 		Assert.InRange(Player.oxygen, 100.9f, 101.0f);
+		Assert.Contains(Lines("GameAnalytics.NewDesignEvent: ACH_PICKED_OXY_20_TIMES", "PlayGameServices.unlockAchievement: ACHIEVEMENT_ID_04"), Printed());
 		Die();
-		Assert.Equal(2, PlayerPrefs.GetInt("NUM_OXYGEN"));
+		Assert.Equal(20, PlayerPrefs.GetInt("NUM_OXYGEN"));
 	}
 
 	// puts the player, with that oxygen, on the next oxygen pickup that comes near
