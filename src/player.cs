@@ -102,7 +102,7 @@ public class player : MonoBehaviour {
 		if (bTouchDown) 
 		{
 			// using upwards touch 3D vector
-			Vector2 dirForce = (Vector2)(cam.transform.rotation * (Vector3)new Vector2(0.0f, 1.0f));
+			Vector2 dirForce = cam.transform.rotation * new Vector2(0.0f, 1.0f);
 			rb.AddForce(dirForce * force);
 			bHasTouched = true;
 		}
@@ -166,7 +166,7 @@ public class player : MonoBehaviour {
 		// not oxygen but don't fall during the countdown
 		else if (!bHasTouched) 
 		{
-			Vector2 dirForce = (Vector2)(cam.transform.rotation * (Vector3)new Vector2(0.0f, 1.0f));
+			Vector2 dirForce = cam.transform.rotation * new Vector2(0.0f, 1.0f);
 			rb.AddForce(dirForce * 0.7f);
 		}
 		
